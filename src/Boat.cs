@@ -320,7 +320,7 @@ public class Boat : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both helpers set isKinematic to false, so physics resumes 0.5 s into the attack.
+	/// Physics resumes 0.5 s into the attack, and the boat is held again at 1 s.
 	/// </summary>
 	public void isKinematicDeActive()
 	{
@@ -328,6 +328,6 @@ public class Boat : MonoBehaviour
 	}
 	public void isKinematicActive()
 	{
-		rbody.isKinematic = false;
+		rbody.isKinematic = true;
 	}
 }

@@ -90,6 +90,7 @@ public class CanvasPanelHandler : MonoBehaviour
 	{
 		// The level is stored before loading so that level scripts can read it in their Start.
 		PlayerPrefs.SetInt ("Level", n);
+		PlayerPrefs.SetInt ("BusSelected", counter);
 		LevelSelection.SetActive (false);
 		loadingPanel.SetActive (true);
 		AlratoAds.instance.ShowVideoAd ();
@@ -118,13 +119,13 @@ public class CanvasPanelHandler : MonoBehaviour
 		if (value) 
 		{
 			soundToggle.GetComponentInChildren<Image> ().sprite = toggleOn;
-			AudioListener.volume = 1;
+			soundSlider.value = 1;
 			mute = false;
 		} 
 		else 
 		{
 			soundToggle.GetComponentInChildren<Image> ().sprite = toggleoff;
-			AudioListener.volume = 0;
+			soundSlider.value = 0;
 			mute = true;
 		}
 	}

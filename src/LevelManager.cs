@@ -177,6 +177,8 @@ public class LevelManager : MonoBehaviour
 			Timer.gameObject.SetActive(true);
 			TimerObj.GetComponent<Timer>().minutes = 1.0f;
 			TimerObj.GetComponent<Timer>().seconds = 40.0f;
+
+            RealTime = (TimerObj.GetComponent<Timer>().minutes * 60) + TimerObj.GetComponent<Timer>().seconds;
 			break;
 		case 6:
 			Levels[5].gameObject.SetActive(true);
