@@ -40,22 +40,20 @@ public static class Program
 	static void Play(int level)
 	{
 		Console.WriteLine ("Level " + level);
-		GameOverAndCompleteHandler handler = null;
 		int frame = 0;
-		Action run = () =>
+		void Run()
 		{
 			PlayerLoop.RunFrame (Frame);
-			handler = GameOverAndCompleteHandler.Instance;
 			if (++frame % 30 == 0)
 			{
 				Console.WriteLine ("  {0:F0} s: boat at {1}, {2}, timer {3}", frame * Frame, Boat.Instance.transform.position,
 					Boat.Instance.huntingText.text, Object.FindObjectOfType<LevelManager> ().TimerObj.GetComponent<Text> ().text);
 			}
-		};
+		}
 		Input.SetAxis ("Vertical", 1);
 		while (frame < 90)
 		{
-			run ();
+			Run ();
 		}
 		Input.SetAxis ("Vertical", 0);
 		Console.WriteLine ("  skybox " + RenderSettings.skybox.name);
@@ -66,12 +64,13 @@ public static class Program
 			sharks[s].GetComponentInChildren<SharkHealth> ().Die ();
 			for (int f = 0; f < 45; f++)
 			{
-				run ();
+				Run ();
 			}
 		}
+		GameOverAndCompleteHandler handler = GameOverAndCompleteHandler.Instance;
 		while (!handler.GameOver.activeSelf && !handler.LevelComplete.activeSelf)
 		{
-			run ();
+			Run ();
 		}
 		Console.WriteLine ("  {0}; ended by {1}; stars {2}; highest unlocked level {3}", Boat.Instance.huntingText.text,
 			handler.GameOver.activeSelf ? "GameOver" : "LevelComplete", PlayerPrefs.GetInt ("LevelKey" + level), PlayerPrefs.GetInt ("BussLevelCompleted", 1));

@@ -1,4 +1,3 @@
-using System.Linq;
 using Tapdaq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
