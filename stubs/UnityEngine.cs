@@ -81,7 +81,7 @@ namespace UnityEngine
 			active = value;
 			if (!wasActive && activeInHierarchy)
 			{
-				foreach (MonoBehaviour behaviour in transform.Subtree().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components).OfType<MonoBehaviour>().ToList())
+				foreach (MonoBehaviour behaviour in ActiveInChildren<MonoBehaviour>().ToList())
 				{
 					behaviour.Wake();
 				}
@@ -103,7 +103,12 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>()
 		{
-			return transform.Subtree().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components).OfType<T>().FirstOrDefault();
+			return ActiveInChildren<T>().FirstOrDefault();
+		}
+
+		IEnumerable<T> ActiveInChildren<T>()
+		{
+			return transform.Subtree().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components).OfType<T>();
 		}
 
 		/// <summary>

@@ -19,6 +19,11 @@ public abstract class Game
 		PlayerPrefs.DeleteAll();
 		CanvasPanelHandler.levelPanelOn = false;
 		Scenes.Register();
+		OpenMenu();
+	}
+
+	protected static void OpenMenu()
+	{
 		SceneManager.LoadScene("MainMenu");
 		PlayerLoop.RunFrame(Step);
 	}
@@ -40,8 +45,7 @@ public abstract class Game
 	{
 		if (SceneManager.GetActiveScene().name != "MainMenu")
 		{
-			SceneManager.LoadScene("MainMenu");
-			PlayerLoop.RunFrame(Step);
+			OpenMenu();
 		}
 		Menu.PlayLevel(n);
 		SceneManager.LoadScene("Level");
@@ -57,6 +61,8 @@ public abstract class Game
 	{
 		return GameObject.Find(name).GetComponent<T>();
 	}
+
+	protected static bool Shown(Transform parent, int child) => parent.GetChild(child).gameObject.activeSelf;
 
 	protected static PathFollow FirstShark => Named<PathFollow>("Shark1");
 

@@ -9,8 +9,6 @@ using Xunit;
 
 public class LevelTests : Game
 {
-	static bool Shown(Transform parent, int child) => parent.GetChild(child).gameObject.activeSelf;
-
 	[Fact]
 	public void LevelSetsUpFacebookRainVehicleSpawnAndTimeLimit()
 	{

@@ -8,12 +8,6 @@ public class MenuTests : Game
 {
 	static ButtonScript Buttons => Object.FindObjectOfType<ButtonScript>();
 
-	static void ReloadMenu()
-	{
-		SceneManager.LoadScene("MainMenu");
-		PlayerLoop.RunFrame(Step);
-	}
-
 	[Fact]
 	public void MenuOpensOnTheMainPanelWithTimeDefaultsAndAVideoAd()
 	{
@@ -21,7 +15,7 @@ public class MenuTests : Game
 		Time.timeScale = 0;
 		AudioListener.volume = 1;
 		QualitySettings.SetQualityLevel(0, true);
-		ReloadMenu();
+		OpenMenu();
 		Assert.True(Menu.MainMenu.activeSelf);
 		Assert.False(Menu.LevelSelection.activeSelf);
 		Assert.Equal(1, Time.timeScale);
@@ -120,16 +114,16 @@ public class MenuTests : Game
 	{
 		PlayerPrefs.SetFloat("Volume", 0.8f);
 		PlayerPrefs.SetString("Quality", "Fastest");
-		ReloadMenu();
+		OpenMenu();
 		Assert.True(Menu.Fastest_Togle.isOn);
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Assert.Equal(0.8f, AudioListener.volume);
 		PlayerPrefs.SetString("Quality", "Fantastic");
-		ReloadMenu();
+		OpenMenu();
 		Assert.True(Menu.Fantastic_Togle.isOn);
 		Assert.Equal(5, QualitySettings.GetQualityLevel());
 		PlayerPrefs.SetString("Quality", "Ultra");
-		ReloadMenu();
+		OpenMenu();
 		Assert.True(Menu.Good_Togle.isOn);
 		Assert.Equal(3, QualitySettings.GetQualityLevel());
 		Menu.Fantastic(true);

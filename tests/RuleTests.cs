@@ -67,13 +67,13 @@ public class RuleTests : Game
 		StartLevel(2);
 		Transform boat = Boat.Instance.transform;
 		Trigger(boat.gameObject, "OnTriggerEnter", "DangerZone");
-		Assert.False(boat.GetChild(8).gameObject.activeSelf || boat.GetChild(9).gameObject.activeSelf);
+		Assert.False(Shown(boat, 8) || Shown(boat, 9));
 		Trigger(boat.gameObject, "OnTriggerEnter", "Trigger Boundary");
 		Run(3.1f);
-		Assert.True(boat.GetChild(10).gameObject.activeSelf);
-		Assert.False(boat.GetChild(0).gameObject.activeSelf || boat.GetChild(6).gameObject.activeSelf);
+		Assert.True(Shown(boat, 10));
+		Assert.False(Shown(boat, 0) || Shown(boat, 6));
 		boat.gameObject.SendMessage("OnTriggerEnter", boat.GetChild(10).GetComponent<Collider>());
-		Assert.False(boat.GetChild(2).gameObject.activeSelf);
-		Assert.True(boat.GetChild(10).GetChild(0).gameObject.activeSelf && boat.GetChild(11).gameObject.activeSelf);
+		Assert.False(Shown(boat, 2));
+		Assert.True(Shown(boat.GetChild(10), 0) && Shown(boat, 11));
 	}
 }
