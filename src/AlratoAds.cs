@@ -29,6 +29,7 @@ public class AlratoAds : MonoBehaviour
 	{
 		// Shows nothing now; the interstitial appears only when the SDK reports an interstitial
 		// tagged "bootup" as available.
+		TDCallbacks.AdAvailable -= OnIntertitialAdAvailable;
 		TDCallbacks.AdAvailable += OnIntertitialAdAvailable;
 	}
 
@@ -75,6 +76,7 @@ public class AlratoAds : MonoBehaviour
 	{
 		if (e.adType == "INTERSTITIAL"&&e.tag=="bootup") {
 			AdManager.ShowInterstitial ("bootup");
+			TDCallbacks.AdAvailable -= OnIntertitialAdAvailable;
 		}
 	}
 

@@ -128,6 +128,7 @@ public class GameOverAndCompleteHandler : MonoBehaviour
 		{
 			timer.gameObject.SetActive (true);
 		}
+		CancelInvoke ("StopTime");
 		Time.timeScale = 1;
 		GameOverAndCompleteHandler.Instance.PausePanel.gameObject.SetActive (false);
 	}

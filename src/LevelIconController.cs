@@ -35,7 +35,7 @@ public class LevelIconController : MonoBehaviour
 				transform.GetChild (1).gameObject.SetActive (true);
 				transform.GetChild (2).gameObject.SetActive (true);
 			}
-			PlayerPrefs.GetInt ("CurrentLevel", n + 1); //to access current level in panel Handler for on off panels
+			PlayerPrefs.SetInt ("CurrentLevel", n + 1); //to access current level in panel Handler for on off panels
 		
 		} else 
 		{

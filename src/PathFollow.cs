@@ -57,7 +57,7 @@ public class PathFollow : MonoBehaviour
 		{
 			for (int i = 0; i < Path.Length; i++)
 			{
-				if (Path != null)
+				if (Path[i] != null)
 				{
 					Gizmos.DrawSphere(Path[i].position, reachDist);
 				}

@@ -15,7 +15,11 @@ public class SmoothCamera : MonoBehaviour
 		// The offset is fixed in world space, so the camera does not swing round when the target
 		// turns.
 		Vector3 position = lookAt.transform.position + offset;
-		base.transform.LookAt(lookAt);
+		if (smooth)
+		{
+			position = Vector3.Lerp(base.transform.position, position, smoothSpeed);
+		}
 		base.transform.position = position;
+		base.transform.LookAt(lookAt);
 	}
 }

@@ -193,6 +193,11 @@ namespace UnityEngine
 			PlayerLoop.invokes.Add(Tuple.Create(this, methodName, Time.time + time));
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			PlayerLoop.invokes.RemoveAll(i => i.Item1 == this && i.Item2 == methodName);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);
@@ -402,6 +407,11 @@ namespace UnityEngine
 		{
 			Vector3 d = a - b;
 			return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+		}
+
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+		{
+			return a + (b - a) * Math.Clamp(t, 0f, 1f);
 		}
 
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)

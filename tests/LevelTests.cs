@@ -196,6 +196,11 @@ public class LevelTests : Game
 		Assert.False(Handler.PausePanel.activeSelf);
 		Assert.True(Handler.map.activeSelf && Handler.pauseButton.activeSelf && Handler.respawn.activeSelf && Handler.timer.activeSelf);
 		Assert.Equal(1, Time.timeScale);
+		Handler.PausePanelFunc();
+		Run(0.2f);
+		Handler.Resume();
+		Run(0.6f);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -221,9 +226,11 @@ public class LevelTests : Game
 		Transform arrow = Object.FindObjectOfType<ArrowDirection>().transform;
 		arrow.position = new Vector3(0, 3, 0);
 		Object.FindObjectOfType<DestroyScript>().aroundCamera.SetActive(true);
+		Transform smooth = Object.FindObjectOfType<SmoothCamera>().transform;
+		Vector3 from = smooth.position;
 		Run(Step);
 		Assert.Equal(boat.position, Object.FindObjectOfType<CameraFollow>().transform.position);
-		Assert.Equal(boat.position + new Vector3(-10, 5, -6.5f), Object.FindObjectOfType<SmoothCamera>().transform.position);
+		Assert.Equal(from + (boat.position + new Vector3(-10, 5, -6.5f) - from) * 0.125f, smooth.position);
 		Assert.Equal(new Vector3(5, 3, 7), arrow.position);
 		Assert.Equal(90, arrow.eulerAngles.y);
 		Assert.Equal(GameObject.FindGameObjectWithTag("CamPoint").transform.position, Object.FindObjectOfType<AroundCamera>().transform.position);
