@@ -3,8 +3,8 @@ using UnityEngine;
 public class ArrowDirection : MonoBehaviour
 {
 	public Transform target;
-	Vector3 temp1;
-	Vector3 temp2;
+	Vector3 position;
+	Vector3 angles;
 
 	void Start ()
 	{
@@ -17,17 +17,17 @@ public class ArrowDirection : MonoBehaviour
 	void Update ()
 	{
 		target = FindObjectOfType<Boat> ().transform;
-		temp1 = transform.position;
-		temp2 = transform.eulerAngles;
+		position = transform.position;
+		angles = transform.eulerAngles;
 
 		if(target)
 		{
-			temp1.x = target.position.x;
-			temp1.z = target.position.z;
-			transform.position = temp1;
+			position.x = target.position.x;
+			position.z = target.position.z;
+			transform.position = position;
 
-			temp2.y = target.eulerAngles.y;
-			transform.eulerAngles = temp2;
+			angles.y = target.eulerAngles.y;
+			transform.eulerAngles = angles;
 		}
 	}
 }

@@ -29,8 +29,8 @@ public class Boat : MonoBehaviour
 	public GameObject waterEffect1;
 	public GameObject waterEffect2;
 
-	int i;
-	int j;
+	int unlockedLevel;
+	int level;
 
 	//counter for sharks hunting
 	public GameObject Hunting;
@@ -59,9 +59,9 @@ public class Boat : MonoBehaviour
 	{
 		
 		//Getting level's count for locking mechanim
-		i = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+		unlockedLevel = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
 		// Returns 0 if no level was ever selected, and 0 matches none of the targets below.
-		j =PlayerPrefs.GetInt("Level");
+		level =PlayerPrefs.GetInt("Level");
 
 		if(gameObject.activeInHierarchy)
 		{
@@ -306,16 +306,16 @@ public class Boat : MonoBehaviour
 
 	/// <summary>
 	/// Advances the unlock only when the played level equals the highest unlocked one. For example,
-	/// with i = 3 and j = 3 it stores 4, while replaying level 2 stores nothing.
+	/// with unlockedLevel = 3 and level = 3 it stores 4, while replaying level 2 stores nothing.
 	/// </summary>
 	public void LevelCompleteFunc()
 	{
 		RFPSCanvas.SetActive (false);
 		GameOverAndCompleteHandler.Instance.LevelCompleteFunc ();
 
-		if(j==i)
+		if(level==unlockedLevel)
 		{
-			PlayerPrefs.SetInt ("BussLevelCompleted",j+=1);
+			PlayerPrefs.SetInt ("BussLevelCompleted",level+=1);
 		}
 	}
 

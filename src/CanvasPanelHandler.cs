@@ -20,7 +20,7 @@ public class CanvasPanelHandler : MonoBehaviour
 
 	private Color32 selectedColor;
 	private Color32 unSelectedColor;
-	int counter;
+	int selectedBus;
 
 
 	//quality buttons
@@ -52,7 +52,7 @@ public class CanvasPanelHandler : MonoBehaviour
 		//deciding Colors
 		selectedColor = new Color32 (255,180,0,255);
 		unSelectedColor = new Color32 (255,255,255,255);
-		counter = 1;
+		selectedBus = 1;
 		// Volume defaults to 0.5 when it was never saved.
 		AudioListener.volume = PlayerPrefs.GetFloat ("Volume", 0.5f);
 		soundSlider.value = PlayerPrefs.GetFloat ("Volume", 0.5f);
@@ -90,7 +90,7 @@ public class CanvasPanelHandler : MonoBehaviour
 	{
 		// The level is stored before loading so that level scripts can read it in their Start.
 		PlayerPrefs.SetInt ("Level", n);
-		PlayerPrefs.SetInt ("BusSelected", counter);
+		PlayerPrefs.SetInt ("BusSelected", selectedBus);
 		LevelSelection.SetActive (false);
 		loadingPanel.SetActive (true);
 		AlratoAds.instance.ShowVideoAd ();
@@ -131,24 +131,24 @@ public class CanvasPanelHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// counter cycles through 1 to 3 and wraps: 3 goes to 1, and in PrevBus 1 goes to 3.
+	/// selectedBus cycles through 1 to 3 and wraps: 3 goes to 1, and in PrevBus 1 goes to 3.
 	/// </summary>
 	public void nextBus()
 	{
 
-		if(counter < 3)
-			counter++;
+		if(selectedBus < 3)
+			selectedBus++;
 		else
-			counter = 1;
+			selectedBus = 1;
 	}
 
 	public void PrevBus()
 	{
 
-		if(counter > 1)
-			counter--;
+		if(selectedBus > 1)
+			selectedBus--;
 		else
-			counter = 3;
+			selectedBus = 3;
 	}
 
 	public void PermissionPanelForMoreAppsFunc()

@@ -23,9 +23,9 @@ public class GameOverAndCompleteHandler : MonoBehaviour
 
 	//declaring as how many stars will be get
 	int stars;
-	LevelManager TempL;
+	LevelManager levelManager;
 	//here declating ref of player prefs
-	int n;
+	int level;
 
 	void Start () 
 	{
@@ -37,8 +37,8 @@ public class GameOverAndCompleteHandler : MonoBehaviour
 		AlratoAds.instance.LoadRewardedVideoAd ();
 
 		//getting val from script attached on level complete,,
-		TempL = FindObjectOfType<LevelManager>();
-		n = PlayerPrefs.GetInt ("Level");
+		levelManager = FindObjectOfType<LevelManager>();
+		level = PlayerPrefs.GetInt ("Level");
 	}
 	void Update () 
 	{
@@ -86,21 +86,21 @@ public class GameOverAndCompleteHandler : MonoBehaviour
 
 		//Statring work of making start String Keys and gettting value of stars on the basis of time
 
-		if(TempL.RealTime < 10)
+		if(levelManager.RealTime < 10)
 		{
 			stars = 1;
 		}
-		else if(TempL.RealTime>=10 && TempL.RealTime<20)
+		else if(levelManager.RealTime>=10 && levelManager.RealTime<20)
 		{
 			stars = 2;
 		}
-		else if(TempL.RealTime >= 20)
+		else if(levelManager.RealTime >= 20)
 		{
 			stars = 3;
 		}
-		//adding key with plain text of level value n,,
+		//adding key with plain text of the level number,,
 		//for assessing key of playerpreferences;
-		string starsLevelKey = "LevelKey" + n;
+		string starsLevelKey = "LevelKey" + level;
 		//saving value in playerprefs
 		PlayerPrefs.SetInt (starsLevelKey, stars);
 	}

@@ -3,15 +3,15 @@ using UnityEngine;
 public class LevelComplete : MonoBehaviour 
 {
 	public static LevelComplete Instance;
-	int i;
-	int j;
+	int unlockedLevel;
+	int level;
 
 	void Start () 
 	{
 		
 		Instance = this;
-		i = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
-		j = PlayerPrefs.GetInt ("Level");
+		unlockedLevel = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+		level = PlayerPrefs.GetInt ("Level");
 	}
 
 	void OnTriggerStay(Collider col)
@@ -27,9 +27,9 @@ public class LevelComplete : MonoBehaviour
 	{
 		GameOverAndCompleteHandler.Instance.LevelCompleteFunc ();
 
-		if(j==i)
+		if(level==unlockedLevel)
 		{
-			PlayerPrefs.SetInt ("BussLevelCompleted",j+=1);
+			PlayerPrefs.SetInt ("BussLevelCompleted",level+=1);
 		}
 	}
 

@@ -5,7 +5,7 @@ public class LevelIconController : MonoBehaviour
 {
 	public int level;
 
-	int n;
+	int unlockedLevel;
 	int m;
 
 	public static bool once;
@@ -13,10 +13,11 @@ public class LevelIconController : MonoBehaviour
 	void Start () 
 	{
 		once = false;
-		// OnlyOnce is never set to false here, so n is always read from the saved progress.
+		// OnlyOnce is never set to false here, so unlockedLevel is always read from the saved
+		// progress.
 		if (OnlyOnce) 
 		{
-			n = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+			unlockedLevel = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
 		}
 
 	}
@@ -24,7 +25,7 @@ public class LevelIconController : MonoBehaviour
 	{
 		// Re-applied every frame. Levels up to the highest unlocked one get an enabled button,
 		// with child 0 hidden and children 1 and 2 shown.
-		if (level <= n) 
+		if (level <= unlockedLevel) 
 		{
 			GetComponent<Button> ().enabled = true;
 
@@ -35,7 +36,7 @@ public class LevelIconController : MonoBehaviour
 				transform.GetChild (1).gameObject.SetActive (true);
 				transform.GetChild (2).gameObject.SetActive (true);
 			}
-			PlayerPrefs.SetInt ("CurrentLevel", n + 1); //to access current level in panel Handler for on off panels
+			PlayerPrefs.SetInt ("CurrentLevel", unlockedLevel + 1); //to access current level in panel Handler for on off panels
 		
 		} else 
 		{

@@ -18,7 +18,7 @@ public class LevelManager : MonoBehaviour
 
 	public Vector3[] Rotation;
 
-	private int value;
+	private int level;
 
     public Material skyBoxRainy;
 
@@ -119,9 +119,9 @@ public class LevelManager : MonoBehaviour
 		// Runs before the Bicycle tag lookups below, so the right bicycle is already active when
 		// it is moved to the spawn point.
 		LevelLogicHandling.Instance.FUNC();
-		value = PlayerPrefs.GetInt("Level");
+		level = PlayerPrefs.GetInt("Level");
 		// A level outside 1 to 20 matches no case, so no level object, spawn pose or timer is set.
-		switch (value)
+		switch (level)
 		{
 		case 1:
 			Levels[0].gameObject.SetActive(true);

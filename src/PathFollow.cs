@@ -27,10 +27,10 @@ public class PathFollow : MonoBehaviour
 	{
 		// The distance is taken before moving, so the next waypoint is chosen the frame after the
 		// shark comes within reachDist.
-		float num = Vector3.Distance(Path[CurrentPoint].position, base.transform.position);
+		float distance = Vector3.Distance(Path[CurrentPoint].position, base.transform.position);
 		base.transform.position = Vector3.MoveTowards(base.transform.position, Path[CurrentPoint].position, Time.deltaTime * Speed);
 		base.transform.LookAt(Path[CurrentPoint].transform);
-		if (num <= reachDist)
+		if (distance <= reachDist)
 		{
 			CurrentPoint++;
 		}
