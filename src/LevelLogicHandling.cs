@@ -24,7 +24,7 @@ public class LevelLogicHandling : MonoBehaviour
 
 	private void Awake()
 	{
-		FUNC();
+		ActivateBicycle();
 	}
 
 	private void Start()
@@ -48,7 +48,7 @@ public class LevelLogicHandling : MonoBehaviour
 		}
 	}
 
-	public void FUNC()
+	public void ActivateBicycle()
 	{
 		// A BusSelected value outside 1 to 3, including 0 when the key is missing, leaves
 		// bicycleNumber at its inspector value.

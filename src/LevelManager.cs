@@ -78,8 +78,8 @@ public class LevelManager : MonoBehaviour
 	private void Start()
 	{
 		// The 0.1 s delay lets every Start run first, including the one that sets
-		// LevelLogicHandling.Instance, which Func dereferences.
-		Invoke("Func", 0.1f);
+		// LevelLogicHandling.Instance, which SetUpLevel dereferences.
+		Invoke("SetUpLevel", 0.1f);
 		AudioListener.volume = PlayerPrefs.GetFloat("Volume", 0.5f);
 	}
 
@@ -90,7 +90,7 @@ public class LevelManager : MonoBehaviour
 		RealTime -= Time.deltaTime;
 	}
 
-	private void Func()
+	private void SetUpLevel()
 	{
 		// Resets the time scale so the level runs at normal speed even if it was left paused or
 		// slowed before loading.
@@ -118,7 +118,7 @@ public class LevelManager : MonoBehaviour
         }
 		// Runs before the Bicycle tag lookups below, so the right bicycle is already active when
 		// it is moved to the spawn point.
-		LevelLogicHandling.Instance.FUNC();
+		LevelLogicHandling.Instance.ActivateBicycle();
 		level = PlayerPrefs.GetInt("Level");
 		// A level outside 1 to 20 matches no case, so no level object, spawn pose or timer is set.
 		switch (level)
