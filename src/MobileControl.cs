@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// One instance sits on each on-screen button, and the GameObject's name picks its behaviour.
 /// Renaming a button in the scene changes or removes what it does.
 /// </summary>
-public class MobileControl : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class MobileControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 	public static MobileControl Instance = null;
 
@@ -30,7 +30,7 @@ public class MobileControl : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 	{
 		Instance = this;
 		// Boat.Instance must already be assigned when this Start runs.
-		if ((bool)Boat.Instance.GetComponent<Rigidbody>())
+		if (Boat.Instance.GetComponent<Rigidbody>())
 		{
 			rbody = Boat.Instance.GetComponent<Rigidbody>();
 		}
@@ -50,7 +50,7 @@ public class MobileControl : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 	{
 		if (pressing)
 		{
-			if (base.gameObject.name == "Button_rev")
+			if (gameObject.name == "Button_rev")
 			{
 				isButtonPressing = true;
 				print("Button_rev");
@@ -59,44 +59,44 @@ public class MobileControl : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 				// call that fires 1.5 s later.
 				Invoke("waterEffectDeActive", 1.5f);
 			}
-			if (base.gameObject.name == "Gas")
+			if (gameObject.name == "Gas")
 			{
 			}
-			if (base.gameObject.name == "Brake")
+			if (gameObject.name == "Brake")
 			{
 				isButtonPressing = true;
 				Boat.Instance.waterEffectDeActive();
 			}
-			if (base.gameObject.name == "Right")
+			if (gameObject.name == "Right")
 			{
 				isButtonPressing = true;
 			}
-			if (base.gameObject.name == "Left")
+			if (gameObject.name == "Left")
 			{
 				isButtonPressing = true;
 			}
-			if (base.gameObject.name == "FPSActive")
+			if (gameObject.name == "FPSActive")
 			{
 			}
 		}
 		else
 		{
-			if (base.gameObject.name == "Gas" && !isButtonPressing)
+			if (gameObject.name == "Gas" && !isButtonPressing)
 			{
 			}
-			if (base.gameObject.name == "Handbrake")
-			{
-				isButtonPressing = false;
-			}
-			if (base.gameObject.name == "Brake")
+			if (gameObject.name == "Handbrake")
 			{
 				isButtonPressing = false;
 			}
-			if (base.gameObject.name == "Right")
+			if (gameObject.name == "Brake")
 			{
 				isButtonPressing = false;
 			}
-			if (base.gameObject.name == "Left")
+			if (gameObject.name == "Right")
+			{
+				isButtonPressing = false;
+			}
+			if (gameObject.name == "Left")
 			{
 				isButtonPressing = false;
 			}

@@ -27,9 +27,9 @@ public class PathFollow : MonoBehaviour
 	{
 		// The distance is taken before moving, so the next waypoint is chosen the frame after the
 		// shark comes within reachDist.
-		float distance = Vector3.Distance(Path[CurrentPoint].position, base.transform.position);
-		base.transform.position = Vector3.MoveTowards(base.transform.position, Path[CurrentPoint].position, Time.deltaTime * Speed);
-		base.transform.LookAt(Path[CurrentPoint].transform);
+		float distance = Vector3.Distance(Path[CurrentPoint].position, transform.position);
+		transform.position = Vector3.MoveTowards(transform.position, Path[CurrentPoint].position, Time.deltaTime * Speed);
+		transform.LookAt(Path[CurrentPoint].transform);
 		if (distance <= reachDist)
 		{
 			CurrentPoint++;
@@ -42,7 +42,7 @@ public class PathFollow : MonoBehaviour
 		}
 		// Within 10 units of the boat the shark swims up and bites 1.5 s later. This fires at most
 		// once per lap.
-		if (Vector3.Distance(base.transform.position, Boat.Instance.transform.position) < 10f && Once)
+		if (Vector3.Distance(transform.position, Boat.Instance.transform.position) < 10f && Once)
 		{
 			anim.enabled = true;
 			anim.Play("SwimUp");

@@ -12,10 +12,10 @@ public class SharkHealth : MonoBehaviour
 	public void Die()
 	{
 		GetComponent<Animator>().Play("KnockBack");
-		base.transform.GetChild(1).gameObject.SetActive(true);
+		transform.GetChild(1).gameObject.SetActive(true);
 		Invoke("EnableRigidbody", 1f);
 		// Turning off PathFollow on the parent stops the patrol and its bite trigger.
-		base.transform.parent.GetComponent<PathFollow>().enabled = false;
+		transform.parent.GetComponent<PathFollow>().enabled = false;
 	}
 
 	private void EnableRigidbody()

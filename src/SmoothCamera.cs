@@ -17,9 +17,9 @@ public class SmoothCamera : MonoBehaviour
 		Vector3 position = lookAt.transform.position + offset;
 		if (smooth)
 		{
-			position = Vector3.Lerp(base.transform.position, position, smoothSpeed);
+			position = Vector3.Lerp(transform.position, position, smoothSpeed);
 		}
-		base.transform.position = position;
-		base.transform.LookAt(lookAt);
+		transform.position = position;
+		transform.LookAt(lookAt);
 	}
 }
